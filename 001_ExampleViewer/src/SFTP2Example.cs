@@ -4,7 +4,7 @@ using EnterpriseDT.Net.Ftp;
 /// This example shows how to connect to an SFTP server using password authentication
 /// and a known hosts file containing the server's public key.
 /// </summary>
-public class SFTP2Example : ExampleViewer.SecureExampleBase
+public class SFTP2Example : ExampleViewer.ExExampleBase
 {
 	///<summary>
 	/// Start SFTP example

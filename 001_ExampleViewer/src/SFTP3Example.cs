@@ -4,7 +4,7 @@ using EnterpriseDT.Net.Ftp;
 /// This example shows how to connect to an SFTP server using password authentication
 /// and a public key file containing the server's public key.
 /// </summary>
-public class SFTP3Example : ExampleViewer.SecureExampleBase
+public class SFTP3Example : ExampleViewer.ExExampleBase
 {
 	///<summary>
 	/// Start SFTP example

@@ -5,7 +5,7 @@ using EnterpriseDT.Net.Ssh;
 /// This example shows how to connect to an SFTP server using public key authentication
 /// and no server validation.
 /// </summary>
-public class SFTP4Example : ExampleViewer.SecureExampleBase
+public class SFTP4Example : ExampleViewer.ExExampleBase
 {
 	///<summary>
 	/// Start SFTP example

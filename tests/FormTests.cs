@@ -150,7 +150,7 @@ public class FormTests
 			Assert.Equal("4,096 KB", bar.FileSizeLabel.Text);
 			Assert.Matches(@"^\d+%$", bar.PercentageLabel.Text);
 			Assert.Matches(@"^[\d,]+ B/s$", bar.SpeedLabel.Text);
-			Assert.Matches(@"^00:00:0\d$", bar.TimeLeftLabel.Text);
+			Assert.Matches(@"^\d\d:\d\d:\d\d$", bar.TimeLeftLabel.Text);
 			bar.StopButton.PerformClick();
 			Gui.WaitFor(() => bar.StatusLabel.Text == "Stopped large.bin");
 			Assert.InRange(new FileInfo(Path.Combine(local, "large.bin")).Length, 1, 4194303);

@@ -137,9 +137,9 @@ namespace EnterpriseDT.Net.Ftp.Forms
 		public override Type ComponentType { get { return property.ComponentType; } }
 		public override bool IsReadOnly { get { return property.IsReadOnly; } }
 		public override Type PropertyType { get { return property.PropertyType; } }
-		public override bool CanResetValue(object ignored) { return false; }
-		public override void ResetValue(object ignored) { }
-		public override bool ShouldSerializeValue(object ignored) { return false; }
+		public override bool CanResetValue(object ignored) { return property.CanResetValue(component); }
+		public override void ResetValue(object ignored) { property.ResetValue(component); }
+		public override bool ShouldSerializeValue(object ignored) { return property.ShouldSerializeValue(component); }
 		public override object GetValue(object ignored) { return property.GetValue(component); }
 		public override void SetValue(object ignored, object value) { property.SetValue(component, value); }
 	}

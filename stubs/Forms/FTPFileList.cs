@@ -35,8 +35,9 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			DirectoryTextBox = new TextBox { Dock = DockStyle.Fill };
 			DirectoryTextBox.KeyDown += delegate(object sender, KeyEventArgs e)
 			{
+				string directory = DirectoryTextBox.Text;
 				if (e.KeyCode == Keys.Enter)
-					Run(delegate { Directory = DirectoryTextBox.Text; });
+					Run(delegate { Directory = directory; });
 			};
 			DirectoryPanel.Controls.Add(DirectoryTextBox);
 			DirectoryPanel.Controls.Add(DirectoryLabel);
@@ -46,7 +47,11 @@ namespace EnterpriseDT.Net.Ftp.Forms
 			MenuItemDownload = new MenuItem("Download");
 			MenuItemRename = new MenuItem("Rename", delegate { if (list.SelectedItems.Count > 0) list.SelectedItems[0].BeginEdit(); });
 			MenuItemDelete = new MenuItem("Delete", delegate { Delete(); });
-			MenuItemCreateDirectory = new MenuItem("New Folder", delegate { Run(delegate { CreateDirectory(NewFolderName()); }); });
+			MenuItemCreateDirectory = new MenuItem("New Folder", delegate
+			{
+				string name = NewFolderName();
+				Run(delegate { CreateDirectory(name); });
+			});
 			MenuItemCreateDirectory.Index = 3;
 		}
 

@@ -43,7 +43,7 @@ public class ViewerTests
 	public void ShowsAVBSourceOfTheSameNameToo()
 	{
 		string vbFile = Path.Combine("Examples", "SFTP2Example.vb");
-		File.WriteAllText(vbFile, "Public Class SFTP2Example\n   Public Sub Run(ByVal serverAddress As String)\n      ' connect\n   End Sub\nEnd Class\n");
+		File.WriteAllText(vbFile, "Public Class SFTP2Example\n   #Region \"Fields\"\n   Dim x As Integer\n   #End Region\n   Public Sub Run(ByVal serverAddress As String)\n      ' connect\n   End Sub\nEnd Class\n");
 		try
 		{
 			using (Viewer viewer = new Viewer())
@@ -53,6 +53,7 @@ public class ViewerTests
 				string vb = Gui.Field<RichTextBox>(viewer.Form, "vbTextBox").Text;
 				Assert.Contains("Public Sub Run(ByVal serverAddress As String)", vb);
 				Assert.Contains("Dim ftpConnection as new SecureFTPConnection", vb);
+				Assert.StartsWith("   ' Fields is not shown here", vb);
 			}
 		}
 		finally

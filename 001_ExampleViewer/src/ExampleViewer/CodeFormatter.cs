@@ -116,7 +116,7 @@ namespace ExampleViewer
 
          if( hasSecureConnection )
          {
-            raw = raw.Replace( typeof(SecureFTPConnection).Name, SECURE_NAME_SHORT );
+            raw = raw.Replace( SECURE_NAME_LONG, SECURE_NAME_SHORT );
          }
 
          bool inRemarks = false;
@@ -334,7 +334,7 @@ namespace ExampleViewer
 
          if( hasSecureConnection )
          {
-            raw = raw.Replace( typeof(SecureFTPConnection).Name, SECURE_NAME_SHORT );
+            raw = raw.Replace( SECURE_NAME_LONG, SECURE_NAME_SHORT );
          }
 
          bool inRemarks = false;
@@ -385,12 +385,12 @@ namespace ExampleViewer
 
                if( showOnlyRunMethod && !started )
                {
-                  // indent is overwritten on every line until Run is found, so it may be -1
-                  // meanwhile; that is harmless only because nothing is appended before started in
-                  // run-only mode.
-                  indent = line.IndexOf( RUN_METHOD_SIG_VB );
-                  if( indent >= 0 )
+                  // Once the Run signature is seen, indent moves to its column; until then it
+                  // stays the class column, which region placeholders are cut from.
+                  int t = line.IndexOf( RUN_METHOD_SIG_VB );
+                  if( t >= 0 )
                   {
+                     indent = t;
                      started = true;
                      // doBreak marks the Run signature line so the connection and licence block is
                      // inserted directly after it, VB having no opening brace.

@@ -140,6 +140,8 @@ namespace ExampleViewer.Examples
 			catch (Exception ex)
 			{
 				WriteLine("Error: " + ex.GetType().FullName + ": " + ex.Message);
+				if (ftpConnection.IsConnected)
+					ftpConnection.Close();
 			}
 			button1.Enabled = true;
 		}

@@ -152,9 +152,8 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                         w.Visible = true; // show the toolbox
                         w.DTE.ExecuteCommand("View.PropertiesWindow", ""); // show properties window
                         newTab.Activate();
-                        // Item is 1-based and throws on an empty tab, which lands in the catch
-                        // below.
-                        newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
+                        // Item is 1-based, so an empty tab has no item to select.
+                        if (newTab.ToolBoxItems.Count > 0) newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
                         newTab.Delete();
                     }
                     else if (install && newTab == null)
@@ -235,7 +234,10 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                                 MessageBoxButtons.OKCancel,
                                 MessageBoxIcon.Error) ==
                             DialogResult.Cancel)
+                        {
+                            MessageFilter.Revoke();
                             return;
+                        }
                     }
                 }
                 catch
@@ -286,7 +288,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                     if (!install && newTab != null)
                     {
                         newTab.Activate();
-                        newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
+                        if (newTab.ToolBoxItems.Count > 0) newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
                         newTab.Delete();
                     }
                     else if (install)
@@ -296,11 +298,11 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
 						if (newTab == null) newTab = tbTabs.Add(tabName);
 						else
 						{
-							foreach (ToolBoxItem tbi in newTab.ToolBoxItems)
+							for (int i = newTab.ToolBoxItems.Count; i >= 1; i--)
 							{
 								try
 								{
-									tbi.Delete();
+									newTab.ToolBoxItems.Item(i).Delete();
 								}
 								catch (Exception)
 								{
@@ -387,7 +389,10 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                                 MessageBoxButtons.OKCancel,
                                 MessageBoxIcon.Error) ==
                             DialogResult.Cancel)
+                        {
+                            MessageFilter.Revoke();
                             return;
+                        }
                     }
                 }
                 catch
@@ -433,7 +438,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                     if (!install && newTab != null)
                     {
                         newTab.Activate();
-                        newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
+                        if (newTab.ToolBoxItems.Count > 0) newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
                         newTab.Delete();
                     }
                     else if (install)
@@ -441,11 +446,11 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
 						if (newTab == null) newTab = tbTabs.Add(tabName);
 						else
 						{
-							foreach (ToolBoxItem tbi in newTab.ToolBoxItems)
+							for (int i = newTab.ToolBoxItems.Count; i >= 1; i--)
 							{
 								try
 								{
-									tbi.Delete();
+									newTab.ToolBoxItems.Item(i).Delete();
 								}
 								catch (Exception)
 								{

@@ -69,7 +69,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                     if (!install && newTab != null)
                     {
                         newTab.Activate();
-                        newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
+                        if (newTab.ToolBoxItems.Count > 0) newTab.ToolBoxItems.Item(1).Select(); // allow deletion (silly API!)
                         newTab.Delete();
                     }
                     else if (install)
@@ -79,11 +79,11 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
 						if (newTab == null) newTab = tbTabs.Add(tabName);
 						else
 						{
-							foreach (ToolBoxItem tbi in newTab.ToolBoxItems)
+							for (int i = newTab.ToolBoxItems.Count; i >= 1; i--)
 							{
 								try
 								{
-									tbi.Delete();
+									newTab.ToolBoxItems.Item(i).Delete();
 								}
 								catch (Exception)
 								{

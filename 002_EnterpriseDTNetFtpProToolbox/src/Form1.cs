@@ -30,18 +30,18 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
             // DLL handed to every registrar.
             string path = typeof(FTPConnection).Assembly.Location;
             bool install = true;
-            ArrayList excludeList = new ArrayList(Environment.GetCommandLineArgs());
+            ArrayList commandLineArgs = new ArrayList(Environment.GetCommandLineArgs());
             // Element 0 is the program itself and is always present, so removing it is safe even
             // when no arguments are given.
-            excludeList.RemoveAt(0);
-            ArrayList args = new ArrayList();
-            foreach (string s in excludeList)
+            commandLineArgs.RemoveAt(0);
+            ArrayList excludeList = new ArrayList();
+            foreach (string s in commandLineArgs)
             {
                 // "/u" anywhere switches to uninstall. Every other argument is a control name to
                 // skip, matched case-sensitively against toolbox item names. For example, "/u Foo"
                 // uninstalls, and "Foo" then goes unused because the whole tab is removed.
                 if (s == "/u") install = false;
-                else args.Add(s);
+                else excludeList.Add(s);
             }
             // Each edition has its own try, so a failure in one is written to stderr and the next
             // edition is still attempted.
@@ -49,25 +49,25 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                 // A non-null type only means the edition is registered; whether it is running is
                 // checked inside the registrar.
                 if (Type.GetTypeFromProgID("VisualStudio.DTE.7.1") != null)
-                    VS2003Registrar.Register(path, install, "FTP", args);
+                    VS2003Registrar.Register(path, install, "FTP", excludeList);
             } catch (Exception x) {
                 Console.Error.WriteLine("{0}: {1}\n{2}", x.GetType().FullName, x.Message, x.StackTrace);
             }
             try {
                 if (Type.GetTypeFromProgID("VisualStudio.DTE.8.0") != null)
-                    VS2005Registrar.Register(path, install, "FTP", args);
+                    VS2005Registrar.Register(path, install, "FTP", excludeList);
             } catch (Exception x) {
                 Console.Error.WriteLine("{0}: {1}\n{2}", x.GetType().FullName, x.Message, x.StackTrace);
             }
             try {
                 if (Type.GetTypeFromProgID("VisualStudio.DTE.9.0") != null)
-                    VS2008Registrar.Register(path, install, "FTP", args);
+                    VS2008Registrar.Register(path, install, "FTP", excludeList);
             } catch (Exception x) {
                 Console.Error.WriteLine("{0}: {1}\n{2}", x.GetType().FullName, x.Message, x.StackTrace);
             }
             try {
                 if (Type.GetTypeFromProgID("VisualStudio.DTE.10.0") != null)
-                    VS2010Registrar.Register(path, install, "FTP", args);
+                    VS2010Registrar.Register(path, install, "FTP", excludeList);
             } catch (Exception x) {
                 Console.Error.WriteLine("{0}: {1}\n{2}", x.GetType().FullName, x.Message, x.StackTrace);
             }

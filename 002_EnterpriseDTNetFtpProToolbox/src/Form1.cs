@@ -131,7 +131,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                 {
                     // The window with this GUID must expose a ToolBox, or the cast throws into the
                     // catch below.
-                    Window w = (Window) dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
+                    Window w = dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
                     ToolBox tb = (ToolBox) w.Object;
                     ToolBoxTabs tbTabs = tb.ToolBoxTabs;
                     ToolBoxTab newTab = null;
@@ -272,7 +272,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                     // solution first.
                     sol.AddFromTemplate(templateFile, path, dummyProject, false);
 
-                    Window w = (Window) dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
+                    Window w = dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
                     ToolBox tb = (ToolBox) w.Object;
                     ToolBoxTab newTab = null;
                     ToolBoxTabs tbTabs = tb.ToolBoxTabs;
@@ -422,7 +422,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                     }
                     sol.AddFromTemplate(templateFile, path, dummyProject, false);
 
-                    Window w = (Window) dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
+                    Window w = dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
                     ToolBox tb = (ToolBox) w.Object;
                     ToolBoxTab newTab = null;
                     ToolBoxTabs tbTabs = tb.ToolBoxTabs;

@@ -53,7 +53,7 @@ namespace EnterpriseDT.Net.Ftp.Pro.Toolbox
                     }
                     sol.AddFromTemplate(templateFile, path, dummyProject, false);
 
-                    Window w = (Window) dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
+                    Window w = dte.Windows.Item("{B1E99781-AB81-11D0-B683-00AA00A3EE26}");
                     ToolBox tb = (ToolBox) w.Object;
                     ToolBoxTab newTab = null;
                     ToolBoxTabs tbTabs = tb.ToolBoxTabs;

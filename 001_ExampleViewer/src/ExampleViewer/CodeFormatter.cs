@@ -35,7 +35,7 @@ namespace ExampleViewer
       static CodeFormatter()
       {
          // init C# keywords ...
-      string[] x = { "abstract","event","new","struct","as","explicit","null","switch",
+      string[] csKeywordNames = { "abstract","event","new","struct","as","explicit","null","switch",
 		 "base","extern","object","this","bool","false","operator","throw","break","finally",
 		 "out","true","byte","fixed","override","try","case","float","params","typeof","catch","for",
 		 "private","uint","char","foreach","protected","ulong","checked","goto","public","unchecked",
@@ -45,13 +45,13 @@ namespace ExampleViewer
 		 "else","long","static","enum","namespace","string"
 	  };
 
-      foreach( string s in x )
+      foreach( string s in csKeywordNames )
       {
          csKeywords[s] = s;
       }
 
       // init VB keywords ...
-      string[] y = {"AddHandler","AddressOf","Alias","And","AndAlso","","Ansi","As","Assembly","Auto",
+      string[] vbKeywordNames = {"AddHandler","AddressOf","Alias","And","AndAlso","","Ansi","As","Assembly","Auto",
 		   "Boolean","ByRef","Byte","ByVal","Call","Case","Catch","CBool","CByte","CChar",
 		   "CDate","CDec","CDbl","Char","CInt","Class","CLng","CObj","Const","CShort",
 		   "CSng","CStr","CType","Date","Decimal","Declare","Default","Delegate","Dim","DirectCast",
@@ -67,7 +67,7 @@ namespace ExampleViewer
 		   "Until","Variant","When","While","With","WithEvents","WriteOnly","Xor"
 	          };
 
-      foreach( string s in y )
+      foreach( string s in vbKeywordNames )
       {
          vbKeywords[s] = s;
       }
@@ -130,15 +130,15 @@ namespace ExampleViewer
 
          bool didConnect = false;
 
-         string cs = string.Format( CLASS_SIG, className ).ToLower();
+         string classSig = string.Format( CLASS_SIG, className ).ToLower();
 
          foreach( string line in raw.Split( '\n' ) )
          {
-            if( line.Trim().ToLower().StartsWith( cs ) )
+            if( line.Trim().ToLower().StartsWith( classSig ) )
             {
                // indent is the column of the class signature; every later kept line is cut from
                // this column, so lines shorter than it are dropped unless blank.
-               indent = line.ToLower().IndexOf( cs );
+               indent = line.ToLower().IndexOf( classSig );
                inClass = true;
             }
 
@@ -281,14 +281,14 @@ namespace ExampleViewer
 
          for( Match m = r.Match( s ); m.Success; m = m.NextMatch() )
          {
-            string d = (string)csKeywords[ m.Value ];
-            if( d != null )
+            string keyword = (string)csKeywords[ m.Value ];
+            if( keyword != null )
             {
                csTextBox.Select( m.Index + correction, m.Length );
 			   // The box text can differ in length from Text as read (for example "\r\n" stored as
 			   // one character), so match offsets drift; correction only ever moves left and
 			   // accumulates until the selected text equals the keyword again.
-			   while( csTextBox.SelectedText != d )
+			   while( csTextBox.SelectedText != keyword )
 			   {
 				   correction--;
 				   csTextBox.Select( m.Index + correction, m.Length );
@@ -345,7 +345,7 @@ namespace ExampleViewer
 
          StringBuilder sb = new StringBuilder();
 
-         string cs = string.Format( CLASS_SIG, className ).ToLower();
+         string classSig = string.Format( CLASS_SIG, className ).ToLower();
 
          foreach( string line in raw.Split( '\n' ) )
          {
@@ -353,9 +353,9 @@ namespace ExampleViewer
 
             // VB matching lowers the line first, so "Public Class Name" matches the lowercase
             // C#-style signature.
-            if( lower.Trim().StartsWith( cs ) )
+            if( lower.Trim().StartsWith( classSig ) )
             {
-               indent = lower.IndexOf( cs );
+               indent = lower.IndexOf( classSig );
                inClass = true;
             }
 
@@ -381,7 +381,7 @@ namespace ExampleViewer
                   sb.Append( line.Trim( ' ', '/', '\'' ) + "\n" );
                }
             
-               bool doBreak = false;
+               bool atRunSignature = false;
 
                if( showOnlyRunMethod && !started )
                {
@@ -392,9 +392,9 @@ namespace ExampleViewer
                   {
                      indent = t;
                      started = true;
-                     // doBreak marks the Run signature line so the connection and licence block is
-                     // inserted directly after it, VB having no opening brace.
-                     doBreak = true;          
+                     // atRunSignature marks the Run signature line so the connection and licence
+                     // block is inserted directly after it, VB having no opening brace.
+                     atRunSignature = true;          
                      sb.Append( "\n" );
                   }
                }
@@ -435,7 +435,7 @@ namespace ExampleViewer
 
                      if( showOnlyRunMethod )
                      {
-                        if( doBreak )
+                        if( atRunSignature )
                         {
                            sb.Append( "\n" );
                            sb.Append( "   ' Instantiate "+ ftpClassName +"\n" );
@@ -477,14 +477,14 @@ namespace ExampleViewer
 
          for( Match m = r.Match( s ); m.Success; m = m.NextMatch() )
          {
-            string d = (string)vbKeywords[ m.Value ];
-            if( d != null )
+            string keyword = (string)vbKeywords[ m.Value ];
+            if( keyword != null )
             {
                vbTextBox.Select( m.Index + correction, m.Length );
 			   // The box text can differ in length from Text as read, so match offsets drift;
 			   // correction only moves left and accumulates until the selection equals the
 			   // keyword.
-			   while( vbTextBox.SelectedText != d )
+			   while( vbTextBox.SelectedText != keyword )
 			   {
 				   correction--;
 				   vbTextBox.Select( m.Index + correction, m.Length );

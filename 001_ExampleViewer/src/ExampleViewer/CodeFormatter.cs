@@ -175,7 +175,7 @@ namespace ExampleViewer
                // With showOnlyRunMethod only lines inside the class braces are kept; otherwise
                // being inside the class is enough, which also admits the signature line before its
                // brace.
-               if( classBraceCount > 0 || (!showOnlyRunMethod && inClass != false) )
+               if( classBraceCount > 0 || (!showOnlyRunMethod && inClass) )
                {
                   if( !inRemarks )
                   {
